@@ -41,7 +41,7 @@ namespace FermenterTimer
             double elapsed = FermentationTime(__instance);
             // Skips a negative elapsed time and a finished barrel, so no negative or zero
             // countdown appears.
-            if (elapsed < 0 || elapsed > __instance.m_fermentationDuration) return;
+            if (elapsed < 0 || elapsed >= __instance.m_fermentationDuration) return;
             // Rounds up so the countdown never shows zero while time remains; 89.2 seconds left
             // shows as 1m 30s.
             TimeSpan rem = TimeSpan.FromSeconds(Math.Ceiling(__instance.m_fermentationDuration - elapsed));
