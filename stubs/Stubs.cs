@@ -81,7 +81,7 @@ namespace HarmonyLib
 
 public static class ZDOVars
 {
-    public static int s_content = 1;
+    public static readonly int s_content = 1;
 }
 public class ZDO
 {
